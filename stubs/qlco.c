@@ -5,6 +5,7 @@
  * Build: gcc -shared -fPIC -o libqlco.so qlco.c
  */
 #include <limits.h>
+#include <net/if.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -52,4 +53,25 @@ static int write_dump(const char *adapter, const char *path, char *files, int si
 int qlco_get_driver_dump(const char *adapter, const char *path, char *files, int size)
 {
     return write_dump(adapter, path, files, size, "driver");
+}
+
+/* The adapter's firmware is stopped to be dumped, so an adapter that is up needs a restart. */
+int qlco_get_firmware_dump(const char *adapter, const char *path, char *files, int size, int *reboot)
+{
+    char name[PATH_MAX];
+    unsigned int flags = 0;
+    FILE *in;
+    int ret = write_dump(adapter, path, files, size, "firmware");
+
+    if (ret != qlco_no_error)
+        return ret;
+    snprintf(name, sizeof name, "/sys/class/net/%s/flags", adapter);
+    in = fopen(name, "r");
+    if (in != NULL) {
+        if (fscanf(in, "%x", &flags) != 1)
+            flags = 0;
+        fclose(in);
+    }
+    *reboot = (flags & IFF_UP) != 0;
+    return qlco_no_error;
 }

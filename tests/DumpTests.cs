@@ -54,5 +54,17 @@ namespace Lannono.Tests
             Assert.Equal("qlco_error_path_invalid,Lannono.GetDriverDump", e.ErrorRecord.FullyQualifiedErrorId);
             Assert.Equal(ErrorCategory.InvalidArgument, e.ErrorRecord.CategoryInfo.Category);
         }
+
+        [Fact]
+        public void FirmwareDumpOfLiveAdapterAsksForReboot() {
+            using PowerShell ps = Shell();
+            var results = ps.AddCommand("Get-FirmwareDump").AddParameter("Name", "lo").AddParameter("Path", dir).Invoke();
+
+            string result = (string)Assert.Single(results).BaseObject;
+            Assert.StartsWith("Adapter Name is lo\n", result);
+            Assert.EndsWith("firmware.dmp", CreatedFile(result));
+            Assert.EndsWith("\nSystem reboot is required", result);
+            Assert.Equal("System reboot is required", Assert.Single(ps.Streams.Warning).Message);
+        }
     }
 }
