@@ -60,7 +60,7 @@ namespace Lannono
             api.Initialize();
             // Success is the qlco_no_error value (50000), not zero, so any other code is turned
             // into a terminating error record by the API object.
-            Error ret = api.GetDriverDump( adapter, pathName, ref outFiles);
+            Error ret = api.GetDriverDump( adapter, GetUnresolvedProviderPathFromPSPath( pathName), ref outFiles);
             if (ret != Error.qlco_no_error){
                 ThrowTerminatingError(api.GetErrorRecord(ret));
             }

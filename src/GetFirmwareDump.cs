@@ -63,7 +63,7 @@ namespace Lannono
             bool reboot = false;
             // Both outFiles and reboot are outputs. They are read only after a successful return,
             // since a failure throws first.
-            Error ret = api.GetFirmwareDump( adapter, pathName, ref outFiles, ref reboot);
+            Error ret = api.GetFirmwareDump( adapter, GetUnresolvedProviderPathFromPSPath( pathName), ref outFiles, ref reboot);
             if (ret != Error.qlco_no_error){
                 ThrowTerminatingError(api.GetErrorRecord(ret));
             }

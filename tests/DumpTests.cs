@@ -36,6 +36,18 @@ namespace Lannono.Tests
         }
 
         [Fact]
+        public void RelativePathIsTakenFromShellLocation() {
+            using PowerShell ps = Shell();
+            Directory.CreateDirectory(Path.Combine(dir, "sub"));
+            var results = ps.AddScript("Set-Location $args[0]; Get-DriverDump lo sub; Get-FirmwareDump lo sub").AddArgument(dir).Invoke();
+
+            Assert.Equal(2, results.Count);
+            foreach (PSObject result in results) {
+                Assert.StartsWith(Path.Combine(dir, "sub"), CreatedFile((string)result.BaseObject));
+            }
+        }
+
+        [Fact]
         public void UnknownInterfaceIsTerminatingError() {
             using PowerShell ps = Shell();
             ps.AddCommand("Get-DriverDump").AddParameter("Name", "no-such-nic").AddParameter("Path", dir);
